@@ -1,0 +1,9 @@
+namespace WpfResources.Controls
+{
+    public interface IDraggableWindow
+    {
+        object DataContext { get; set; }
+        void ShowOnTop();
+        void CloseFromWithinApplication(); 
+    }
+}

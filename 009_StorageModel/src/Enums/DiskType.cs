@@ -1,0 +1,16 @@
+namespace StorageModel.Enums
+{
+    public enum DiskType
+    {
+        // ReSharper disable once InconsistentNaming
+        Unknown,
+        Hdd,
+        Sshd,
+        Ssd,
+        PcieSsd,
+        /// <summary>
+        /// Optane memory.
+        /// </summary>
+        ThreeDxPoint //optane
+    }
+}
