@@ -1,5 +1,4 @@
 using StorageCommon;
-using Utils.Common;
 using Utils.Enums;
 using Utils.Errors;
 using Utils.ErrorCodes;

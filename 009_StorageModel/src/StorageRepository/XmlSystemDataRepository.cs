@@ -45,7 +45,8 @@ namespace StorageModel.StorageRepository
             using (FileStream fs = new FileStream(_filename, FileMode.Create))
             {
                 var acl = new FileSecurity();
-                fs.SetAccessControl(acl);
+                // Mono has no file ACLs; the empty descriptor changes nothing where they exist.
+                try { fs.SetAccessControl(acl); } catch (PlatformNotSupportedException) { }
 
 
                 using (TextWriter writer = new StreamWriter(fs))

@@ -1,0 +1,7 @@
+namespace Utils.Errors
+{
+    public enum ErrorCategory
+    {
+        Optane
+    }
+}

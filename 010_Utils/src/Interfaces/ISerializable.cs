@@ -1,0 +1,10 @@
+namespace Utils.Interfaces
+{
+    /// <summary>
+    /// A model object that can produce its serializable (XML) counterpart.
+    /// </summary>
+    public interface ISerializable
+    {
+        object Serialize();
+    }
+}
