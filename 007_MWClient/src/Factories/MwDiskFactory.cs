@@ -77,7 +77,7 @@ namespace MWClient.Factories
         {
             if (disk.IsSsd && disk.DiskType.Equals(DiskTypeDomain.NVME))
             {
-                return DiskType.Flash_NVMe_SSD;
+                return DiskType.PcieSsd;
             }
             if (!disk.IsSsd && disk.DiskType.Equals(DiskTypeDomain.SAS))
             {
@@ -87,12 +87,12 @@ namespace MWClient.Factories
             {
                 return DiskType.Ssd;
             }
-            return disk.IsSshd ? DiskType.SataHybrid : DiskType.Unknown;
+            return disk.IsSshd ? DiskType.Sshd : DiskType.Unknown;
         }
 
         /// <summary>
-        /// The accelerated disk handle counts as Both; a disk matching only the fast handle is
-        /// FastDisk; everything else, including no acceleration, is None.
+        /// The accelerated disk handle is the Slow side; a disk matching only the fast handle is
+        /// Fast; everything else, including no acceleration, is None.
         /// </summary>
         private static DiskOptaneUsage GetOptaneUsage(NGSAData optane, uint diskId)
         {
@@ -102,9 +102,9 @@ namespace MWClient.Factories
             }
             if (optane.AcceleratedDiskHandle.Value == diskId)
             {
-                return DiskOptaneUsage.Both;
+                return DiskOptaneUsage.Slow;
             }
-            return (optane.FastDiskHandle.HasValue && optane.FastDiskHandle.Value == diskId) ? DiskOptaneUsage.FastDisk : DiskOptaneUsage.None;
+            return (optane.FastDiskHandle.HasValue && optane.FastDiskHandle.Value == diskId) ? DiskOptaneUsage.Fast : DiskOptaneUsage.None;
         }
     }
 }

@@ -11,6 +11,7 @@ namespace StorageModel.Enums
         /// <summary>
         /// Optane memory.
         /// </summary>
-        ThreeDxPoint //optane
+        ThreeDxPoint, //optane
+        Sas
     }
 }
