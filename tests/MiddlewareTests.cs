@@ -17,15 +17,15 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// MiddlewareManager over MWClient.dll and the middleware stand-in, on a copy of its sample state.
+    /// Points the middleware stand-in at a copy of its sample state for each test.
     /// </summary>
-    public class MiddlewareTests : IDisposable
+    public abstract class StateFileTests : IDisposable
     {
-        internal static readonly string BinFolder = Path.GetDirectoryName(typeof(MiddlewareTests).Assembly.Location);
-        private const string PRODUCT_ID = "{TEST-PRODUCT}";
-        private readonly string _state = Path.GetTempFileName();
+        internal static readonly string BinFolder = Path.GetDirectoryName(typeof(StateFileTests).Assembly.Location);
+        protected const string PRODUCT_ID = "{TEST-PRODUCT}";
+        protected readonly string _state = Path.GetTempFileName();
 
-        public MiddlewareTests()
+        protected StateFileTests()
         {
             File.Copy(Path.Combine(BinFolder, "sample-state.xml"), _state, true);
             Environment.SetEnvironmentVariable(PsiSystemDataModel.STATE_FILE_VARIABLE, _state);
@@ -39,8 +39,14 @@ namespace Tests
             File.Delete(_state);
         }
 
-        private void EditState(string from, string to) => File.WriteAllText(_state, File.ReadAllText(_state).Replace(from, to));
+        protected void EditState(string from, string to) => File.WriteAllText(_state, File.ReadAllText(_state).Replace(from, to));
+    }
 
+    /// <summary>
+    /// MiddlewareManager over MWClient.dll and the middleware stand-in.
+    /// </summary>
+    public class MiddlewareTests : StateFileTests
+    {
         private static ISystemData Init()
         {
             var initialized = false;

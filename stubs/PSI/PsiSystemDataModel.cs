@@ -60,6 +60,7 @@ namespace PSI
                 _watcher = new FileSystemWatcher(Path.GetDirectoryName(path), Path.GetFileName(path));
                 _watcher.Changed += (sender, e) => OnStateFileChanged();
                 _watcher.Created += (sender, e) => OnStateFileChanged();
+                _watcher.Renamed += (sender, e) => OnStateFileChanged();
                 _watcher.EnableRaisingEvents = true;
                 return true;
             }

@@ -1,0 +1,10 @@
+namespace Utils.Messaging
+{
+    /// <summary>
+    /// The programs that receive the service's messages.
+    /// </summary>
+    public enum MessengerClientEnum
+    {
+        CLIENT_OPTANE_ICON
+    }
+}
