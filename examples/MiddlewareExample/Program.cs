@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using StorageManager;
 using StorageModel;
@@ -10,6 +11,8 @@ namespace MiddlewareExample
     /// <summary>
     /// The caller's part of the middleware library: Init from the folder where MWClient.dll sits,
     /// print what the middleware holds, enable acceleration on the first pair and print the status.
+    /// With "--mock [file]" it runs the simulated client on the status file (by default the
+    /// mock-status.xml beside it).
     /// </summary>
     public static class Program
     {
@@ -17,7 +20,9 @@ namespace MiddlewareExample
         {
             try
             {
-                MiddlewareManager.Instance.Init(false, null, null, "example").GetAwaiter().GetResult();
+                var mock = args.Length > 0 && args[0] == "--mock";
+                var statusFile = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mock-status.xml");
+                MiddlewareManager.Instance.Init(mock, mock ? statusFile : null, null, "example").GetAwaiter().GetResult();
                 var data = SystemDataManager.Instance.SystemData;
                 Print(data);
 
