@@ -48,7 +48,7 @@ namespace OptaneTrayIcon
 
         void OnDispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
-            MessageBox.Show(new UIException(UIErrorCode.UiException).NonLocalizableStorageErrorMessage, Resources.ERROR,
+            MessageBox.Show(new UIException(UIErrorCode.UiException).NonLocalizableStorageErrorMessage, Localization.Languages.Resources.ERROR,
                 MessageBoxButton.OK);
             Log4NetMediator.Logger.Fatal("Unexpected error", e.Exception);
             // Exit code -2 marks an unhandled UI exception. Handled stops WPF's default crash

@@ -34,7 +34,7 @@ namespace OptaneTrayIcon.ViewModels
             // Starts true, so a status change raised before any status message reports that a
             // restart is required.
             _restartRequired = true;
-            _messageReceiver = new MessageReceiver(MessengerClientEnum.OptaneIcon, MessageReceived);
+            _messageReceiver = new MessageReceiver(MessengerClientEnum.CLIENT_OPTANE_ICON, MessageReceived);
             _messageReceiver.StartReceiving();
             // The balloon gets the same cached command that the tray menu and double-click use.
             _balloonUserNotifier = new BalloonUserNotifier(taskbarIcon, StartOptaneUiCommand);
