@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Markup;
-using System.Windows.Threading;
 
 [assembly: XmlnsDefinition("http://www.hardcodet.net/taskbar", "Hardcodet.Wpf.TaskbarNotification")]
 
@@ -34,18 +33,11 @@ namespace Hardcodet.Wpf.TaskbarNotification
             set => SetValue(DoubleClickCommandProperty, value);
         }
 
-        /// <summary>Shows the element as the balloon until CloseBalloon or the timeout (null: none).</summary>
+        /// <summary>Shows the element as the balloon until CloseBalloon (the project passes no timeout).</summary>
         public void ShowCustomBalloon(UIElement balloon, PopupAnimation animation, int? timeout)
         {
             CloseBalloon();
             _balloon = new Popup { Child = balloon, PopupAnimation = animation, AllowsTransparency = true, Placement = PlacementMode.Mouse, IsOpen = true };
-            if (timeout.HasValue)
-            {
-                var popup = _balloon;
-                var timer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(timeout.Value) };
-                timer.Tick += (sender, e) => { timer.Stop(); popup.IsOpen = false; };
-                timer.Start();
-            }
         }
 
         public void CloseBalloon()

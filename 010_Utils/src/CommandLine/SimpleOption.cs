@@ -14,11 +14,8 @@ namespace Utils.CommandLine
         public SimpleOption(string name, string description, Action action)
         {
             _name = name;
-            Description = description;
             _action = action;
         }
-
-        public string Description { get; }
 
         public override bool IsMatch(string[] arguments)
         {
