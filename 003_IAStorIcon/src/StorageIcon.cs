@@ -376,6 +376,7 @@ namespace IAStorIcon
             _menu.Items.Add( _menuShowWarning );
             _menu.Items.Add( _menuShowError );
             _menu.Items.Add( _openUiConsole );
+            AddCloseTrayIcon();
 
             // A non-empty localized FlowDirection setting takes precedence over the current UI
             // culture when deciding right-to-left layout.
@@ -550,7 +551,7 @@ namespace IAStorIcon
             }
             else if( _settings.ShowInfo )
             {
-                if( info.Severity == EventSeverity.Info || info.Severity == EventSeverity.Success )
+                if( info.Severity == EventSeverity.Information || info.Severity == EventSeverity.Success )
                 {
                     _balloonQueue.Post( info );
                 }
@@ -727,7 +728,6 @@ namespace IAStorIcon
         /// Only managed objects are released, and only when disposing is true; the finalizer path
         /// does nothing except set _disposed.
         /// </summary>
-        [ResourceConsumption( ResourceScope.Instance, ResourceScope.Instance )]
         private void Dispose( bool disposing )
         {
             if( _disposed ) // Only dispose unmanaged resources once to prevent issues

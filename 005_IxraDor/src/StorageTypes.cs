@@ -6,7 +6,9 @@ namespace IxraDor
     {
         Unknown = 0,
         Sata,
-        PCIe
+        PCIe,
+        DiskPhysical,
+        DiskLogical
     };
 
     public enum LinkProtocol
@@ -146,6 +148,7 @@ namespace IxraDor
         Unknown = 0,
         Ahci,
         Scu,
+        InterfaceLSI,
     }
 
     /// <summary>
@@ -173,6 +176,9 @@ namespace IxraDor
         PassThru,
         Spare,
         ArrayMember,
+        Configured,
+        NotConfigured,
+        PartialConfigured,
     }
 
     public enum PartitionType
@@ -251,7 +257,62 @@ namespace IxraDor
         SafeToPerformanceEvent,
         OffToPerformanceEvent,
         PerformanceToOffEvent,
-        PerformanceToSafeEvent
+        PerformanceToSafeEvent,
+        StorageEventUnsupportedPlatform,
+        StorageEventFileUpdateError,
+        StorageEventFileLockError,
+        StorageEventDXE_SRepaired,
+        StorageEventRebuildStarted,
+        StorageEventRebuildResumed,
+        StorageEventRebuildCompleted,
+        StorageEventRebuildOfHotSpareDiskStarted,
+        StorageEventRebuildOfHotSpareDiskCompleted,
+        StorageEventDegradedArray,
+        StorageEventRebuildError,
+        StorageEventDiskUnhealthyConfig,
+        StorageEventMetadataCorruption,
+        StorageEventRebuildStopped_SmartFailure,
+        StorageEventRebuildStopped_MediaError,
+        StorageEventRebuildStopped_SmartTimeout,
+        StorageEventVerifyStarted,
+        StorageEventVerifyResumed,
+        StorageEventVerifyCompleted,
+        StorageEventIOError,
+        StorageEventDiskReset,
+        StorageEventRebuildNotStarted,
+        StorageEventVerifyNotStarted,
+        StorageEventVolumeVerifyNotStarted,
+        StorageEventClusterStarted,
+        StorageEventClusterLost,
+        StorageEventClusteredStateLost,
+        StorageEventLegacyMetadataFormat,
+        StorageEventMCDDiskError,
+        StorageEventFailedRedundancy,
+        StorageEventInterruptedVerify,
+        StorageEventSpareActive,
+        StorageEventMultipleDegraded,
+        StorageEventVerifyMismatch,
+        StorageEventVerify0Fix,
+        StorageEventVerifyParityFix,
+        StorageEventVerifyParity0Fix,
+        StorageEventAutorespond,
+        StorageEventWriteBackRetired,
+        StorageEventWriteBackRetiredFailed,
+        StorageEventVolumePartialRebuild,
+        StorageEventVolumeAllRebuild,
+        StorageEventVolumePartialInitialize,
+        StorageEventCorruptedData,
+        StorageEventFalsePositiveBadBlock,
+        StorageEventGenuineBadBlock,
+        StorageEventUnknownBadBlock,
+        StorageEventWriteCacheInValidated,
+        StorageEventVolumeInit,
+        StorageIEventGroupVerifyCompleted,
+        StorageIEventGroupVerifyStalled,
+        StorageIEventVSSVerifyEnd,
+        StorageIEventVolumeVerifyCompleted,
+        StorageIEventVolumeVerifyStalled,
+        StorageIEventVSSVerifyStalled
     }
 
     public enum CollectionUpdateType
@@ -283,5 +344,17 @@ namespace IxraDor
         NormalWithSimpleCreate,
         NormalWithRedundantVolume,
         WarningWithRecoveryInUseVolume,
+        SystemError,
+        SystemWarning,
+        AtLeastOneRebuildPending,
+        SystemBusy,
+        SystemNormal,
+        NormalRebuildRunning,
+        ConfigurationSyncInProgress,
+        Raid0_HasRepair,
+        Raid0_NeedRepair,
+        Degraded,
+        Rebuilding,
+        Failure,
     }
 }
