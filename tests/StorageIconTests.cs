@@ -181,7 +181,7 @@ namespace Tests
         {
             _publisher.SystemState = SystemStateType.SystemBusy;
             StartSubscribed();
-            Assert.True(Until(() => Tray.Icon == TrayIcon("_busyIcon")));
+            Assert.True(Until(() => Tray.Icon == TrayIcon("_busyIcon") && !(bool)Field(typeof(StorageIcon), "_tryingSubscription")));
 
             _publisher.SystemState = SystemStateType.SystemNormal;
             ((ClientBase<IPublisher>)Field(typeof(StorageIcon), "_serverProxy")).Abort();
