@@ -18,12 +18,12 @@ namespace DataMgrSvc
     {
         public const string ADDRESS = "net.tcp://localhost:8733/DataMgrSvc";
 
-        public static void Main(string[] args)
+        public static void Main()
         {
             Publisher publisher = new Publisher();
             using (ServiceHost host = new ServiceHost(publisher))
             {
-                host.AddServiceEndpoint(typeof(IPublisher), new NetTcpBinding(SecurityMode.None), args.Length > 0 ? args[0] : ADDRESS);
+                host.AddServiceEndpoint(typeof(IPublisher), new NetTcpBinding(SecurityMode.None), ADDRESS);
                 host.Open();
                 Console.WriteLine("Data manager service (stand-in) listening on {0}", host.Description.Endpoints[0].Address);
 
