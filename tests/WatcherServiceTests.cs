@@ -48,13 +48,34 @@ namespace Tests
                     return received.TryTake(out var message, 500) && message is StatusMessage status &&
                            status.Status == OptaneStatusEnum.Enabled && status.Progress == 40;
                 }, 10000));
-                Assert.Empty(received);
+                Assert.DoesNotContain(received, message => message is TextMessage);
             }
             finally
             {
                 receiver.StopReceiving();
                 Assert.True(sender.StopSending().WaitHandle.WaitOne(5000));
                 Assert.False(sender.IsSending);
+            }
+        }
+
+        [Fact]
+        public void ReceiverConnectingLaterGetsTheLastMessage()
+        {
+            var sender = new MessageSender();
+            var received = new BlockingCollection<Message>();
+            var receiver = new MessageReceiver(MessengerClientEnum.CLIENT_OPTANE_ICON, received.Add);
+            Assert.True(sender.StartSending().WaitHandle.WaitOne(5000));
+            sender.Send(new StatusMessage(new[] { MessengerClientEnum.CLIENT_OPTANE_ICON }) { Status = OptaneStatusEnum.Disabled });
+            receiver.StartReceiving();
+            try
+            {
+                Assert.True(received.TryTake(out var message, 10000));
+                Assert.Equal(OptaneStatusEnum.Disabled, ((StatusMessage)message).Status);
+            }
+            finally
+            {
+                receiver.StopReceiving();
+                sender.StopSending().WaitHandle.WaitOne(5000);
             }
         }
     }

@@ -17,6 +17,7 @@ namespace Utils.Messaging
         private readonly List<NamedPipeServerStream> _clients = new List<NamedPipeServerStream>();
         private readonly BinaryFormatter _formatter = new BinaryFormatter();
         private Thread _listener;
+        private Message _lastMessage;
 
         public bool IsSending { get; private set; }
 
@@ -54,24 +55,33 @@ namespace Utils.Messaging
             return stopped;
         }
 
+        /// <summary>
+        /// Sends the message to every receiver; one that connects later gets it first.
+        /// </summary>
         public void Send(Message message)
         {
             lock (_clients)
             {
+                _lastMessage = message;
                 foreach (var client in _clients.ToArray())
                 {
-                    try
-                    {
-                        _formatter.Serialize(client, message);
-                        client.Flush();
-                    }
-                    catch (IOException)
-                    {
-                        // The receiver has gone away.
-                        client.Dispose();
-                        _clients.Remove(client);
-                    }
+                    SendTo(client, message);
                 }
+            }
+        }
+
+        private void SendTo(NamedPipeServerStream client, Message message)
+        {
+            try
+            {
+                _formatter.Serialize(client, message);
+                client.Flush();
+            }
+            catch (IOException)
+            {
+                // The receiver has gone away.
+                client.Dispose();
+                _clients.Remove(client);
             }
         }
 
@@ -90,6 +100,10 @@ namespace Utils.Messaging
                 lock (_clients)
                 {
                     _clients.Add(pipe);
+                    if (_lastMessage != null)
+                    {
+                        SendTo(pipe, _lastMessage);
+                    }
                 }
             }
         }
