@@ -119,6 +119,10 @@ namespace Tests
             Assert.Equal("An I/O error occurred on Vol0.", Pending.Peek().Description);
             Assert.Equal("Storage Manager", Pending.Peek().Title);
             Assert.Equal("An I/O error occurred on Vol0.", Tray.Text);
+
+            error.SystemEvent.EventArguments = new string('V', 70);
+            _publisher.Publish(error);
+            Assert.True(Until(() => Tray.Text == "Storage Manager"));
         }
 
         [Fact]

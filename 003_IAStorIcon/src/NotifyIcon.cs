@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -68,7 +69,23 @@ namespace IAStorIcon
 
         private void Send(Action change)
         {
-            _context.Send(state => change(), null);
+            // Mono wraps what the change throws; its caller gets the exception itself.
+            Exception error = null;
+            _context.Send(state =>
+            {
+                try
+                {
+                    change();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            }, null);
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
         }
 
         private void Post(Action change)
