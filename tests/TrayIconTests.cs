@@ -34,6 +34,7 @@ namespace Tests
                 Assert.False(OptaneUsageRegistryHelper.WasUsedBefore());
                 OptaneUsageRegistryHelper.SetWasUsedBefore();
                 Assert.True(OptaneUsageRegistryHelper.WasUsedBefore());
+                Assert.Equal(1, Registry.GetValue(@"HKEY_CURRENT_USER\SOFTWARE\StorageAcceleration", "WasUsedBefore", 0));
 
                 OptaneUsageRegistryHelper.SetIsAfterEnablement(true);
                 Assert.True(OptaneUsageRegistryHelper.IsAfterEnablement());
@@ -47,6 +48,7 @@ namespace Tests
             finally
             {
                 Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\StorageAcceleration", false);
+                Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\StorageAcceleration", false);
             }
         }
 

@@ -15,7 +15,7 @@ namespace OptaneTrayIcon
     /// </summary>
     public partial class App
     {
-        private Hardcodet.Wpf.TaskbarNotification.TaskbarIcon _notifyIcon;
+        private H.NotifyIcon.TaskbarIcon _notifyIcon;
 
         protected override void OnStartup(StartupEventArgs e)
         {
@@ -24,7 +24,8 @@ namespace OptaneTrayIcon
 
             // The icon is an App.xaml resource. ShutdownMode is OnExplicitShutdown, so the process
             // stays alive with no window open.
-            _notifyIcon = (Hardcodet.Wpf.TaskbarNotification.TaskbarIcon) FindResource("notifyIcon");
+            _notifyIcon = (H.NotifyIcon.TaskbarIcon) FindResource("notifyIcon");
+            _notifyIcon.ForceCreate(false);
             _notifyIcon.DataContext = new NotifyIconViewModel(_notifyIcon);
 
             // Start is async void, so OnStartup returns before any popup closes.

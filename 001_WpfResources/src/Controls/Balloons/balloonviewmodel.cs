@@ -1,6 +1,6 @@
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using Hardcodet.Wpf.TaskbarNotification;
+using H.NotifyIcon;
 using Utils;
 using WpfResources.Utils;
 
