@@ -72,7 +72,9 @@ namespace Tests
             _host.Open();
             _storageIcon = new StorageIcon();
             _storageIcon.Start();
-            Assert.True(Until(() => _publisher.SubscriberCount == 1));
+            // The subscription pass ends before the test goes on: a pass still running when the
+            // icon stops would retry into the next test's service (the proxy is static).
+            Assert.True(Until(() => _publisher.SubscriberCount == 1 && !(bool)Field(typeof(StorageIcon), "_tryingSubscription")));
         }
 
         private static ServiceMessageEventArgs Event(StorageEventType type, EventSeverity severity, SystemStateType state) =>
@@ -185,7 +187,7 @@ namespace Tests
         {
             _publisher.SystemState = SystemStateType.SystemBusy;
             StartSubscribed();
-            Assert.True(Until(() => Tray.Icon == TrayIcon("_busyIcon") && !(bool)Field(typeof(StorageIcon), "_tryingSubscription")));
+            Assert.True(Until(() => Tray.Icon == TrayIcon("_busyIcon")));
 
             _publisher.SystemState = SystemStateType.SystemNormal;
             ((ClientBase<IPublisher>)Field(typeof(StorageIcon), "_serverProxy")).Abort();
