@@ -12,10 +12,10 @@ namespace Utils.Registries
 
         public static bool WasUsedBefore() => RegistryHelper.GetFlag(WAS_USED_BEFORE, RegistryHelper.USER_KEY);
 
-        public static void SetWasUsedBefore() => RegistryHelper.SetFlag(WAS_USED_BEFORE, true, RegistryHelper.USER_KEY);
+        public static void SetWasUsedBefore() => RegistryHelper.SetFlag(WAS_USED_BEFORE, true);
 
         public static bool IsAfterEnablement() => RegistryHelper.GetFlag(IS_AFTER_ENABLEMENT, RegistryHelper.USER_KEY);
 
-        public static void SetIsAfterEnablement(bool value) => RegistryHelper.SetFlag(IS_AFTER_ENABLEMENT, value, RegistryHelper.USER_KEY);
+        public static void SetIsAfterEnablement(bool value) => RegistryHelper.SetFlag(IS_AFTER_ENABLEMENT, value);
     }
 }

@@ -14,6 +14,9 @@ namespace Utils.Registries
 
         internal static bool GetFlag(string name, string key = PRODUCT_KEY) => Convert.ToInt32(Registry.GetValue(key, name, 0) ?? 0) != 0;
 
-        internal static void SetFlag(string name, bool value, string key = PRODUCT_KEY) => Registry.SetValue(key, name, value ? 1 : 0, RegistryValueKind.DWord);
+        /// <summary>
+        /// Only the tray client's own flags are written here, under the user's key.
+        /// </summary>
+        internal static void SetFlag(string name, bool value) => Registry.SetValue(USER_KEY, name, value ? 1 : 0, RegistryValueKind.DWord);
     }
 }
