@@ -26,14 +26,20 @@ namespace Tests
         private const string NOT_RUNNING = "The storage service is not running or is being repaired.";
         private readonly string _preferences = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         private readonly Publisher _publisher = new Publisher();
-        private readonly ServiceHost _host;
+        private ServiceHost _host;
         private StorageIcon _storageIcon;
 
         public StorageIconTests()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _preferences);
-            _host = new ServiceHost(_publisher);
-            _host.AddServiceEndpoint(typeof(IPublisher), new NetTcpBinding(SecurityMode.None), DataMgrSvc.Program.ADDRESS);
+            _host = Host();
+        }
+
+        private ServiceHost Host()
+        {
+            var host = new ServiceHost(_publisher);
+            host.AddServiceEndpoint(typeof(IPublisher), new NetTcpBinding(SecurityMode.None), DataMgrSvc.Program.ADDRESS);
+            return host;
         }
 
         public void Dispose()
@@ -189,8 +195,16 @@ namespace Tests
             StartSubscribed();
             Assert.True(Until(() => Tray.Icon == TrayIcon("_busyIcon")));
 
-            _publisher.SystemState = SystemStateType.SystemNormal;
+            // The service goes away and comes back. Mono's client does not see it go, so the test
+            // aborts the channel as .NET's would fault; the host is down first, since a Mono host
+            // drops a connection that comes while it is closing the lost one.
+            _host.Abort();
             ((ClientBase<IPublisher>)Field(typeof(StorageIcon), "_serverProxy")).Abort();
+            Assert.True(Until(() => Tray.Icon == TrayIcon("_noServiceWarningIcon")));
+
+            _publisher.SystemState = SystemStateType.SystemNormal;
+            _host = Host();
+            _host.Open();
             Assert.True(Until(() => _publisher.SubscriberCount == 2 && Tray.Icon == TrayIcon("_mormalIcon")));
 
             _storageIcon.Stop();
