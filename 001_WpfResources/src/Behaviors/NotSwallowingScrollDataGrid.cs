@@ -23,11 +23,12 @@ namespace WpfResources.Behaviors
 
         /// <summary>
         /// Re-raises the wheel as a new MouseWheel event on the logical parent so an enclosing
-        /// scroll area can scroll. Nothing is forwarded if the parent is missing or not a
-        /// UIElement.
+        /// scroll area can scroll, and marks the original handled so the grid does not scroll as
+        /// well. Nothing is forwarded if the parent is missing or not a UIElement.
         /// </summary>
         private void MouseWheel(object sender, MouseWheelEventArgs e)
         {
+            e.Handled = AssociatedObject.Parent is UIElement;
             (AssociatedObject.Parent as UIElement)
                 ?.RaiseEvent(new MouseWheelEventArgs(e.MouseDevice, e.Timestamp, e.Delta)
                 {

@@ -23,8 +23,8 @@ namespace WpfResources.Behaviors.TextStylesBehavior
         }
 
         /// <summary>
-        /// The styled run only supplies the text. The returned inline comes from this formatter's
-        /// own TextBlock, which is reused across calls and has its Text reset before each add.
+        /// The returned inline is the styled run itself, set in italic. This formatter's own
+        /// TextBlock is reused across calls and has its Text reset before each conversion.
         /// </summary>
         protected override Inline ConvertToInline(Match match)
         {
@@ -39,9 +39,9 @@ namespace WpfResources.Behaviors.TextStylesBehavior
                 textBlock = new TextBlock();
             }
 
-            textBlock.Inlines.Add(new Run(runElement.Text) { FontStyle = FontStyles.Italic });
+            runElement.FontStyle = FontStyles.Italic;
 
-            return textBlock.Inlines.FirstInline;
+            return runElement;
         }
     }
 }

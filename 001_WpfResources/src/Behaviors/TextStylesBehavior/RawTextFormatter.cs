@@ -28,7 +28,7 @@ namespace WpfResources.Behaviors.TextStylesBehavior
         /// Example: "a &lt;bold&gt;b&lt;/bold&gt; c" yields "a " before the tag pair, then " c"
         /// through the trailing branch.
         /// </summary>
-        protected override Regex Regex { get; } = new Regex("(?<rawText>.*?)(<\\w*>(?<tag>.*?)<\\/\\w*>)|(?<lastRawText>.*)");
+        protected override Regex Regex { get; } = new Regex("(?<rawText>.*?)(<\\w*>(?<tag>.*?)<\\/\\w*>)|(?<lastRawText>.*)", RegexOptions.Singleline);
         protected override string AutomationSuffix { get; } = "RawText";
     }
 }

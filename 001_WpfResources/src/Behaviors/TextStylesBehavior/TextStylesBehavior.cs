@@ -103,7 +103,7 @@ namespace WpfResources.Behaviors.TextStylesBehavior
                 new RawTextFormatter(),
                 new BoldTextFormatter(BoldTextStyle),
                 new ItalicTextFormatter(ItalicTextStyle),
-                new RunAppTextFormatter(urlStyle)
+                new RunAppTextFormatter(RunAppTextStyle)
             };
 
             returnInlines = GetOrderedInlines(message, textBlockAutomationId, regexMatchers).ToList();

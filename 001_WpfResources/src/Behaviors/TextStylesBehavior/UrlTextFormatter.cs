@@ -25,7 +25,7 @@ namespace WpfResources.Behaviors.TextStylesBehavior
             Run linkNameRun = new Run(match.Groups["urlName"].Value);
             Hyperlink inlineHyperlink = new Hyperlink(linkNameRun)
             {
-                NavigateUri = new Uri(match.Groups["urlPath"].Value),
+                NavigateUri = new Uri(match.Groups["urlPath"].Value, UriKind.RelativeOrAbsolute),
                 Style = _urlTextStyle
             };
             inlineHyperlink.Click += OnUrlClick;

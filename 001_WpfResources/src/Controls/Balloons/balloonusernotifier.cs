@@ -132,8 +132,9 @@ namespace WpfResources.Controls.Balloons
 
         /// <summary>
         /// The field is swapped before dispatching, so a click that arrives meanwhile acts on the
-        /// new balloon. Invoke blocks until the UI thread has run each step, which keeps
-        /// close-then-show in that order.
+        /// new balloon; the show step shows the new balloon even if that click cleared the field.
+        /// Invoke blocks until the UI thread has run each step, which keeps close-then-show in
+        /// that order.
         /// </summary>
         private void ShowBalloon(BalloonViewModel newBaloon)
         {
@@ -141,7 +142,7 @@ namespace WpfResources.Controls.Balloons
             _currentBalloon = newBaloon;
 
             Application.Current.Dispatcher.Invoke(() => { previousBaloon?.Close(); });
-            Application.Current.Dispatcher.Invoke(() => { _currentBalloon?.Show(); });
+            Application.Current.Dispatcher.Invoke(() => { newBaloon?.Show(); });
         }
 
         /// <summary>
