@@ -44,6 +44,8 @@ namespace Tests
             "Clustering started for Vol0.\nErrors found: 5\nErrors not repaired: 5\n")]
         [InlineData(StorageEventType.StorageIEventVSSVerifyEnd, DiskType.Unknown, ControllerType.Unknown, DiskUsage.Unknown, false,
             "Verification of the volume group completed.")]
+        [InlineData(StorageEventType.StorageIEventVolumeVerifyStalled, DiskType.Unknown, ControllerType.Unknown, DiskUsage.Unknown, false,
+            "Volume verification stalled.")]
         [InlineData(StorageEventType.StorageEventRebuildStarted, DiskType.Unknown, ControllerType.Unknown, DiskUsage.Unknown, false, PLATFORM)]
         public void EventTextFollowsTheDiskOrVolume(StorageEventType type, DiskType disk, ControllerType controller, DiskUsage usage, bool isOptane, string expected)
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -83,6 +84,16 @@ namespace Tests
             Assert.True(Until(() => _publisher.SubscriberCount == 1 && !(bool)Field(typeof(StorageIcon), "_tryingSubscription")));
         }
 
+        /// <summary>
+        /// Sets the icon's "platform" app setting in the configuration that Mono has read.
+        /// </summary>
+        private static void Platform(string value)
+        {
+            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var configuration = (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system);
+            configuration.AppSettings.Settings["platform"].Value = value;
+        }
+
         private static ServiceMessageEventArgs Event(StorageEventType type, EventSeverity severity, SystemStateType state) =>
             new ServiceMessageEventArgs
             {
@@ -106,6 +117,22 @@ namespace Tests
             Assert.True(Until(() => Tray.Text == "Server Storage Manager" && Tray.Icon == TrayIcon("_warningIcon")));
             Assert.Equal("Server Storage Manager", ((ToolStripLabel)Field(_storageIcon, "_menuTitle")).Text);
             Assert.Equal(1, _publisher.SubscriberCount);
+        }
+
+        [Fact]
+        public void PlatformSettingNamesThePlatformAndKeepsTheStateIcon()
+        {
+            _publisher.SystemState = SystemStateType.SystemError;
+            Platform("server");
+            try
+            {
+                StartSubscribed();
+                Assert.True(Until(() => Tray.Text == "Server Storage Manager" && Tray.Icon == TrayIcon("_errorIcon")));
+            }
+            finally
+            {
+                Platform("");
+            }
         }
 
         [Fact]
@@ -209,6 +236,9 @@ namespace Tests
 
             _storageIcon.Stop();
             Assert.Equal(1, _publisher.SubscriberCount);
+            // Disposing after the channel is lost still releases the icon.
+            ((ClientBase<IPublisher>)Field(typeof(StorageIcon), "_serverProxy")).Abort();
+            _storageIcon.Dispose();
             _storageIcon = null;
         }
     }

@@ -186,7 +186,7 @@ namespace IAStorIcon
                     return L10N.IAStorIcon.I_1_0_42;
 
                 // Group-verify-completed and VSS-verify-end share one string, as do the two
-                // group/VSS stalled events and the two volume verify events.
+                // group/VSS stalled events.
                 case StorageEventType.StorageIEventGroupVerifyCompleted:
                     return L10N.IAStorIcon.I_11_5_1;
                 case StorageEventType.StorageIEventGroupVerifyStalled:
@@ -198,7 +198,7 @@ namespace IAStorIcon
                 case StorageEventType.StorageIEventVolumeVerifyCompleted:
                     return L10N.IAStorIcon.I_11_5_2;
                 case StorageEventType.StorageIEventVolumeVerifyStalled:
-                    return L10N.IAStorIcon.I_11_5_2;
+                    return L10N.IAStorIcon.I_11_5_4;
                 case StorageEventType.StorageIEventVSSVerifyStalled:
                     return L10N.IAStorIcon.I_11_5_3;
                 default:

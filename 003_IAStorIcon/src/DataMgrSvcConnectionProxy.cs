@@ -61,7 +61,8 @@ namespace IAStorIcon
 
         /// <summary>
         /// A channel to a service that cannot be reached: each call throws
-        /// EndpointNotFoundException, its state is Faulted and its events are never raised.
+        /// EndpointNotFoundException, its state is Faulted, Abort does nothing and its events are
+        /// never raised.
         /// </summary>
         private class UnreachableChannel : RealProxy, IRemotingTypeInfo
         {
@@ -82,7 +83,7 @@ namespace IAStorIcon
             public override IMessage Invoke(IMessage msg)
             {
                 IMethodCallMessage call = (IMethodCallMessage)msg;
-                if (call.MethodName.StartsWith("add_") || call.MethodName.StartsWith("remove_"))
+                if (call.MethodName.StartsWith("add_") || call.MethodName.StartsWith("remove_") || call.MethodName == "Abort")
                 {
                     return new ReturnMessage(null, null, 0, null, call);
                 }

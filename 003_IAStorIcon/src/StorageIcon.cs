@@ -138,6 +138,9 @@ namespace IAStorIcon
                 return;
             }
 
+            // Set before the worker is queued, so that a Closed or Faulted event that comes before
+            // the worker starts does not queue another.
+            _tryingSubscription = true;
             ThreadPool.QueueUserWorkItem( StartSubscruptionCallback );
         }
 
@@ -185,17 +188,17 @@ namespace IAStorIcon
                     // A non-empty "platform" app setting overrides the server bit reported by the
                     // service, and it is checked on every pass, including failed ones. Only the
                     // exact, case-sensitive value "server" selects the server strings; any other
-                    // non-empty value selects the client strings.
+                    // non-empty value selects the client strings. The icon keeps the state set
+                    // above, and a failed pass keeps the service-not-running text.
                     string platform = ConfigurationManager.AppSettings["platform"];
                     if( !string.IsNullOrEmpty( platform ) )
                     {
                         _serverPlatform = platform.Equals( "server" );
                         _menuTitle.Text = PlatformString;
-                        _icon.Text = PlatformString;
-                        _icon.Icon = _mormalIcon; 
+                        _icon.Text = retry ? ServiceNotRunningString : PlatformString;
                     }
                 }
-                catch( CommunicationException e )
+                catch( Exception e ) when ( e is CommunicationException || e is TimeoutException || e is ObjectDisposedException )
                 {
                     StringBuilder sb = new StringBuilder();
                     sb.AppendFormat( "Communication Exception {0}", e.Source );
@@ -660,7 +663,7 @@ namespace IAStorIcon
 
             catch (IOException)
             {
-                MessageBox.Show( "File not found", "Failure", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
+                MessageBox.Show( "File not found", "Failure", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, CultureInfo.CurrentUICulture.TextInfo.IsRightToLeft ? MessageBoxOptions.RtlReading : 0);
 
             }
         }
@@ -694,7 +697,7 @@ namespace IAStorIcon
                         {
                             _serverProxy.Unsubscribe();
                         }
-                        catch( CommunicationException )
+                        catch( Exception e ) when ( e is CommunicationException || e is TimeoutException || e is ObjectDisposedException )
                         {
                         }
                     }
@@ -748,10 +751,17 @@ namespace IAStorIcon
                 _icon.Dispose();
                 _menuShowWarning.Dispose();
                 _watcher?.Dispose();
-                // This call is not guarded by a state check. If the channel is already closed or
-                // faulted it can throw, and then _disposed is never set to true.
-                _serverProxy.Unsubscribe();
-                _serverProxy.Close();
+                // A channel that is already closed or faulted makes these calls throw; it is then
+                // aborted, and the object still counts as disposed.
+                try
+                {
+                    _serverProxy.Unsubscribe();
+                    _serverProxy.Close();
+                }
+                catch( Exception e ) when ( e is CommunicationException || e is TimeoutException || e is ObjectDisposedException )
+                {
+                    _serverProxy.Abort();
+                }
             }
 
             // Lastly, declare that we've disposed the object so we don't do it again
