@@ -121,7 +121,8 @@ namespace Tests
         /// <summary>
         /// Runs Init in a new application domain on the given folder, so that the once-per-process
         /// parts (the platform check, the assembly location) start anew, and tells the code of the
-        /// OptaneException it ended in, once raised as ProviderInitializingError and once thrown.
+        /// OptaneException it ended in, once raised as ProviderInitializingError and once thrown;
+        /// on success, whether MiddlewareInitialized found the manager initialized.
         /// </summary>
         private static string InitInNewDomain(string folder = null)
         {
@@ -140,16 +141,24 @@ namespace Tests
         private static void InitAndRecord()
         {
             OptaneException raised = null;
+            var seenInitialized = false;
             MiddlewareManager.Instance.ProviderInitializingError += (s, e) => raised = e;
+            MiddlewareManager.Instance.MiddlewareInitialized += (s, e) => seenInitialized = MiddlewareManager.Instance.IsMiddlewareInitialized;
             try
             {
                 MiddlewareManager.Instance.Init(false, null, null, PRODUCT_ID).GetAwaiter().GetResult();
-                AppDomain.CurrentDomain.SetData("result", "initialized");
+                AppDomain.CurrentDomain.SetData("result", seenInitialized ? "initialized" : "not initialized in the handler");
             }
             catch (OptaneException e)
             {
                 AppDomain.CurrentDomain.SetData("result", ReferenceEquals(raised, e) ? e.Error.ToString() : "not raised");
             }
+        }
+
+        [Fact]
+        public void InitializedHandlerFindsTheManagerInitialized()
+        {
+            Assert.Equal("initialized", InitInNewDomain());
         }
 
         [Fact]

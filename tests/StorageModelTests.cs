@@ -88,6 +88,19 @@ namespace Tests
         }
 
         [Fact]
+        public void StatusKeepsItsValuesThroughItsSerializableFormAndACopy()
+        {
+            var status = new OptaneStatus(3, NgsaOperationStatusDomain.None, 0, NgsaVolumeConcatStateDomain.NotConcatenated, 1, OptaneSupportFlag.Supported, false,
+                NgsaInitialDataLocationDomain.SlowDisk, false, 4, 8, false, (NgsaPinningStatusDomain)1, true, 2);
+
+            var stored = (SerializableOptaneStatus)status.Serialize();
+            Assert.Equal((NgsaPinningStatusDomain)1, new OptaneStatus(stored).PinningStatus);
+            var copy = new OptaneStatus((SerializableOptaneStatus)stored.Clone());
+            Assert.Equal(status, copy);
+            Assert.Equal((NgsaPinningStatusDomain)1, copy.PinningStatus);
+        }
+
+        [Fact]
         public void XmlRepositorySavesThenLoads()
         {
             var file = Path.GetTempFileName();

@@ -70,10 +70,13 @@ namespace OptaneWatcherService
         {
             _writer.Information("Service started.");
             // The messenger is started before the middleware, so the first status update can
-            // already be sent. InitializeMiddleware is async void and returns at its first await,
-            // so OnStart does not wait for the middleware.
-            InitializeMessenger();
-            _model.InitializeMiddleware();
+            // already be sent; if it cannot start, the service stops without the middleware.
+            // InitializeMiddleware is async void and returns at its first await, so OnStart does
+            // not wait for the middleware.
+            if (InitializeMessenger())
+            {
+                _model.InitializeMiddleware();
+            }
         }
 
         protected override void OnStop()
@@ -104,17 +107,19 @@ namespace OptaneWatcherService
         protected override void OnPause() => _writer.Information("Pausing.");
         protected override void OnShutdown() => _writer.Information("Shutting down.");
 
-        private void InitializeMessenger()
+        private bool InitializeMessenger()
         {
             // WaitOne returns false when the 5 second timeout passes without the start completing.
             if (_messageSender.StartSending().WaitHandle.WaitOne(MESSENGER_TIMEOUT))
             {
                 _writer.Information("Messenger initialized.");
+                return true;
             }
             else
             {
                 _writer.Error("Could not initialize messenger.");
                 Stop();
+                return false;
             }
         }
 

@@ -145,11 +145,12 @@ namespace StorageManager
                 // thread, so the MiddlewareInitialized handlers can run off the UI thread.
                 await DataProvider.ConnectAsync(productId).ConfigureAwait(false);
 
+                // The flag becomes true only after ConnectAsync has finished without throwing, and
+                // before the handlers run, so they find the manager initialized.
+                IsMiddlewareInitialized = true;
+
                 // notify that the middleware is now initialized. 
                 MiddlewareInitialized?.Invoke(this, EventArgs.Empty);
-
-                // The flag becomes true only after ConnectAsync has finished without throwing.
-                IsMiddlewareInitialized = true;
             }
             catch (OptaneException ex)
             {

@@ -90,6 +90,7 @@ namespace MWClient
 
         public void Disconnect()
         {
+            PsiSystemDataModel.PsiSystemDataChanged -= PsiSystemDataModel_PsiSystemDataChanged;
             PsiSystemDataModel.Terminate();
         }
 

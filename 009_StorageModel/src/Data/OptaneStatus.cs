@@ -145,6 +145,7 @@ namespace StorageModel.Data
             EventErrorHappened = optaneStatus.EventErrorHappened;
             DataDriveSupported = optaneStatus.DataDriveSupported;
             WindowsDriveNumber = optaneStatus.WindowsDriveNumber;
+            PinningStatus = optaneStatus.PinningStatus;
         }
 
         /// <summary>
@@ -256,6 +257,7 @@ namespace StorageModel.Data
                 EventErrorHappened = EventErrorHappened,
                 DataDriveSupported = DataDriveSupported,
                 WindowsDriveNumber = WindowsDriveNumber,
+                PinningStatus = PinningStatus,
             };
         }
 

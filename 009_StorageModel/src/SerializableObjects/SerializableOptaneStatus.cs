@@ -22,6 +22,7 @@ namespace StorageModel.SerializableObjects
         public ulong? FileCacheSize { get; set; }
         public bool EventErrorHappened { get; set; }
         public bool DataDriveSupported {get; set;}
+        public NgsaPinningStatusDomain PinningStatus { get; set; }
 
         /// <summary>
         /// Returns a new instance. Every copied member is a value type, so later changes to either
@@ -31,17 +32,21 @@ namespace StorageModel.SerializableObjects
         {
             return new SerializableOptaneStatus()
             {
+                Id = Id,
                 CurrentOperationStatus = CurrentOperationStatus,
                 SupportFlags = SupportFlags,
                 ControllerId = ControllerId,
+                WindowsDriveNumber = WindowsDriveNumber,
                 MigrationProgress = MigrationProgress,
                 IsOptaneEnabled = IsOptaneEnabled,
                 MigrationHanged = MigrationHanged,
                 ConcatenationType = ConcatenationType,
                 IsRestartRequired = IsRestartRequired,
                 AcceleratedDiskId = AcceleratedDiskId,
+                FileCacheSize = FileCacheSize,
                 EventErrorHappened = EventErrorHappened,
-                DataDriveSupported = DataDriveSupported
+                DataDriveSupported = DataDriveSupported,
+                PinningStatus = PinningStatus
 
             };
         }
