@@ -38,12 +38,12 @@ namespace WpfResources.Behaviors
         private static void PropertyChangedCallback(DependencyObject dependencyObject,
             DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            var thickeness = (uint)dependencyPropertyChangedEventArgs.NewValue;
+            var thickness = (uint)dependencyPropertyChangedEventArgs.NewValue;
             var droppableBorderBehavior = dependencyObject as DroppableBorderBehavior;
 
             if (droppableBorderBehavior?.AssociatedObject != null)
             {
-                droppableBorderBehavior.AssociatedObject.Padding = GetBarThickness(thickeness,
+                droppableBorderBehavior.AssociatedObject.Padding = GetBarThickness(thickness,
                     BorderVisibility.Both,
                     droppableBorderBehavior.DropOrientation);
             }

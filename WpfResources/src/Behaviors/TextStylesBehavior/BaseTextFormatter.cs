@@ -23,15 +23,15 @@ namespace WpfResources.Behaviors.TextStylesBehavior
         {
             var matches = Regex.Matches(text).OfType<Match>().ToList();
             var indexedInlines = new List<System.Tuple<Inline, int>>();
-            var boldTextNo = 0;
+            var inlineNumber = 0;
 
             foreach (var match in matches)
             {
                 var inline = ConvertToInline(match);
                 if (inline != null)
                 {
-                    AutomationProperties.SetAutomationId(inline, $"{automationIdBase}_{AutomationSuffix}{boldTextNo}");
-                    boldTextNo++;
+                    AutomationProperties.SetAutomationId(inline, $"{automationIdBase}_{AutomationSuffix}{inlineNumber}");
+                    inlineNumber++;
                     indexedInlines.Add(new System.Tuple<Inline, int>(inline, match.Index));
                 }
             }

@@ -136,13 +136,13 @@ namespace WpfResources.Controls.Balloons
         /// Invoke blocks until the UI thread has run each step, which keeps close-then-show in
         /// that order.
         /// </summary>
-        private void ShowBalloon(BalloonViewModel newBaloon)
+        private void ShowBalloon(BalloonViewModel newBalloon)
         {
-            var previousBaloon = _currentBalloon;
-            _currentBalloon = newBaloon;
+            var previousBalloon = _currentBalloon;
+            _currentBalloon = newBalloon;
 
-            Application.Current.Dispatcher.Invoke(() => { previousBaloon?.Close(); });
-            Application.Current.Dispatcher.Invoke(() => { newBaloon?.Show(); });
+            Application.Current.Dispatcher.Invoke(() => { previousBalloon?.Close(); });
+            Application.Current.Dispatcher.Invoke(() => { newBalloon?.Show(); });
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace WpfResources.Controls.Balloons
         private readonly TaskbarIcon _icon;
 
         public BalloonViewModel(string header,
-            string mesage,
+            string message,
             bool isRestartButtonVisible,
             bool isErrorIconVisible,
             System.Action userClickAction,
@@ -23,7 +23,7 @@ namespace WpfResources.Controls.Balloons
         {
             _icon = icon;
             Header = header;
-            Message = mesage;
+            Message = message;
             IsRestartButtonVisible = isRestartButtonVisible;
             IsErrorIconVisible = isErrorIconVisible;
             UserClickAction = userClickAction;
