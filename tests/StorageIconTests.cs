@@ -232,7 +232,7 @@ namespace Tests
             _publisher.SystemState = SystemStateType.SystemNormal;
             _host = Host();
             _host.Open();
-            Assert.True(Until(() => _publisher.SubscriberCount == 2 && Tray.Icon == TrayIcon("_mormalIcon")));
+            Assert.True(Until(() => _publisher.SubscriberCount == 2 && Tray.Icon == TrayIcon("_normalIcon")));
 
             _storageIcon.Stop();
             Assert.Equal(1, _publisher.SubscriberCount);

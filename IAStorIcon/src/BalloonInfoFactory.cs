@@ -399,14 +399,14 @@ namespace IAStorIcon
         /// Returns the logon summary balloon, or null when the array state is Normal or
         /// unrecognized; callers must check for null before posting.
         /// </summary>
-        public static BalloonInfo GetLogOnBalloonInfo(SystemStateType systemData)
+        public static BalloonInfo GetLogOnBalloonInfo(SystemStateType systemState)
         {
             BalloonInfo info = new BalloonInfo
             {
                 Title = L10N.IAStorIcon.I_1_0_1
             };
 
-            switch (systemData)
+            switch (systemState)
             {
                 case SystemStateType.Raid0_HasRepair:
                     info.Severity = IAStorUtil.EventSeverity.Information;

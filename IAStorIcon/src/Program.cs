@@ -24,9 +24,9 @@ namespace IAStorIcon
             // unhandled exception.
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(domain_UnhandledException);
 
-            storeIcon = new StorageIcon();
+            storageIcon = new StorageIcon();
 
-            storeIcon.Start();
+            storageIcon.Start();
 
             // Stop is hooked to both application exit and session ending, so it may run twice and
             // must tolerate that.
@@ -41,13 +41,13 @@ namespace IAStorIcon
         public static void Application_ApplicationExit(object sender, EventArgs e)
         {
             // Clean up
-            storeIcon.Stop();
+            storageIcon.Stop();
         }
 
         public static void SystemEvents_SessionEnding(object sender, SessionEndingEventArgs e)
         {
             // Clean up
-            storeIcon.Stop();
+            storageIcon.Stop();
         }
 
         static void domain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
@@ -57,6 +57,6 @@ namespace IAStorIcon
 
         #endregion Private Methods
 
-        static StorageIcon storeIcon;
+        static StorageIcon storageIcon;
     }
 }

@@ -7,7 +7,6 @@ using System.Globalization;
 using System.IO;
 using System.Runtime.Versioning;
 using System.ServiceModel;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using IxraDor;
@@ -47,9 +46,9 @@ namespace IAStorIcon
         readonly ToolStripMenuItem _openUiConsole = new ToolStripMenuItem();
         readonly ToolStripMenuItem _menuCloseIcon = new ToolStripMenuItem();
         readonly Object _myLock = new Object();
-        readonly Object _isStopping = new Object();
+        readonly Object _stoppingLock = new Object();
 
-        static readonly Icon _mormalIcon = IAStorIcon.L10N.IAStorIcon.TrayDiskNormal;
+        static readonly Icon _normalIcon = IAStorIcon.L10N.IAStorIcon.TrayDiskNormal;
         static readonly Icon _busyIcon = IAStorIcon.L10N.IAStorIcon.TrayDiskBusy;
         static readonly Icon _errorIcon = IAStorIcon.L10N.IAStorIcon.TrayDiskError;
         static readonly Icon _warningIcon = IAStorIcon.L10N.IAStorIcon.TrayDiskWarning;
@@ -90,9 +89,8 @@ namespace IAStorIcon
             FileWatcher();
 
             //Here we use our renderer
-            MyRenderer myrend = new MyRenderer();
             // The custom renderer makes the check marks visible when high-contrast mode is on.
-            this._menu.Renderer = myrend;
+            this._menu.Renderer = new MyRenderer();
         }
 
         /// <summary>
@@ -141,14 +139,14 @@ namespace IAStorIcon
             // Set before the worker is queued, so that a Closed or Faulted event that comes before
             // the worker starts does not queue another.
             _tryingSubscription = true;
-            ThreadPool.QueueUserWorkItem( StartSubscruptionCallback );
+            ThreadPool.QueueUserWorkItem( StartSubscriptionCallback );
         }
 
         /// <summary>
         /// Callback for launching the subscription logic
         /// </summary>
         /// <param name="stateInfo"></param>
-        private void StartSubscruptionCallback( Object stateInfo )
+        private void StartSubscriptionCallback( Object stateInfo )
         {
             // Set before any connect attempt so that Channel_ClosedOrFaulted ignores the
             // Closed/Faulted events raised while this loop tears down and rebuilds the channel;
@@ -178,7 +176,7 @@ namespace IAStorIcon
                         _serverPlatform = _serverProxy.GetServerBit();
                         _menuTitle.Text = PlatformString;
                         _icon.Text = PlatformString;
-                        _icon.Icon = _mormalIcon;
+                        _icon.Icon = _normalIcon;
                         retry = false;
 
                         // check the current service state
@@ -200,8 +198,6 @@ namespace IAStorIcon
                 }
                 catch( Exception e ) when ( e is CommunicationException || e is TimeoutException || e is ObjectDisposedException )
                 {
-                    StringBuilder sb = new StringBuilder();
-                    sb.AppendFormat( "Communication Exception {0}", e.Source );
                     retry = true;
                     Thread.Sleep( 5000 );
                 }
@@ -240,7 +236,7 @@ namespace IAStorIcon
                 case SystemStateType.SystemNormal:
                 case SystemStateType.NormalRebuildRunning:
                 case SystemStateType.ConfigurationSyncInProgress:
-                    _icon.Icon = _mormalIcon;
+                    _icon.Icon = _normalIcon;
                     break;
 
                 default:
@@ -286,9 +282,6 @@ namespace IAStorIcon
         /// <param name="e"></param>
         private void PublisherClientMessageEventHandler( Object sender, ServiceMessageEventArgs e )
         {
-            var sb = new StringBuilder();
-            sb.AppendFormat( "TRAY got message with severity {0}", e.Severity );
-
             BalloonInfo balloon;
 
             IAStorUtil.L10NUtil.SetCulture();
@@ -322,7 +315,7 @@ namespace IAStorIcon
                 case SystemStateType.SystemNormal:
                 case SystemStateType.NormalRebuildRunning:
                 case SystemStateType.ConfigurationSyncInProgress:
-                    _icon.Icon = _mormalIcon;
+                    _icon.Icon = _normalIcon;
                     break;
 
                 default:
@@ -682,7 +675,7 @@ namespace IAStorIcon
             {
                 // The lock keeps the shutdown steps from running at the same time if Stop is
                 // called from more than one place.
-                lock( _isStopping )
+                lock( _stoppingLock )
                 {
                     _storageIconStopping = true;
                     _icon.Visible = false;

@@ -19,7 +19,7 @@ namespace OptaneWatcherService
             _messageSender = new MessageSender();
             _model = new ServiceModel();
             _model.MiddlewareInitialized += MiddlewareInitialized;
-            _model.ErrorOccurred += ErrorOccured;
+            _model.ErrorOccurred += ErrorOccurred;
             _model.StatusChanged += StatusOrProgressChanged;
         }
 
@@ -59,7 +59,7 @@ namespace OptaneWatcherService
             }
         }
 
-        private void ErrorOccured(object sender, OptaneException eventArgs)
+        private void ErrorOccurred(object sender, OptaneException eventArgs)
         {
             _writer.Error($"Could not initialize middleware, service will be stopped.\n{eventArgs.Error}");
             // Middleware failure is treated as fatal, so the service stops itself.
