@@ -43,7 +43,7 @@ namespace OptaneTrayIcon
             }
             else if (CanShowSuccessPopup(_startType))
             {
-                popup = new EnablementSucceededPopoup();
+                popup = new EnablementSucceededPopup();
             }
             else
             {
@@ -75,17 +75,15 @@ namespace OptaneTrayIcon
 
         private static bool CanShowSuccessPopup(AppStartType appStartType)
         {
+            if (OptaneStatusRegistryHelper.IsOptaneEnabled() && OptaneUsageRegistryHelper.IsAfterEnablement())
             {
-                if (OptaneStatusRegistryHelper.IsOptaneEnabled() && OptaneUsageRegistryHelper.IsAfterEnablement())
-                {
-                    // Cleared at once so the success popup appears only once after each
-                    // enablement.
-                    OptaneUsageRegistryHelper.SetIsAfterEnablement(false);
-                    return true;
-                }
-
-                return false;
+                // Cleared at once so the success popup appears only once after each
+                // enablement.
+                OptaneUsageRegistryHelper.SetIsAfterEnablement(false);
+                return true;
             }
+
+            return false;
         }
     }
 }

@@ -34,7 +34,7 @@ namespace OptaneTrayIcon
 
         public static void StartOptaneUI()
         {
-            var task = Task.Factory.StartNew(() =>
+            Task.Factory.StartNew(() =>
             {
                 // Uses TryEnter without waiting, so a click made while a launch is in progress is
                 // dropped rather than queued.

@@ -100,12 +100,12 @@ namespace StorageManager
                 }
                 else
                 {
-                    string MWLibrary = Path.Combine(filePath, MW_CLIENT_DLL_FILE_NAME);
+                    string mwLibrary = Path.Combine(filePath, MW_CLIENT_DLL_FILE_NAME);
 
-                    if (!File.Exists(MWLibrary))
+                    if (!File.Exists(mwLibrary))
                     {
                         throw new UIException(UIErrorCode.MWWrapperClientLibraryIsNotResolved,
-                            $"File {MWLibrary} does not exist.");
+                            $"File {mwLibrary} does not exist.");
                     }
 
                     directoryCatalog = new DirectoryCatalog(startPath, MW_CLIENT_DLL_FILE_NAME);

@@ -25,7 +25,7 @@ namespace MWClient.Factories
         {
             var disks = new List<Disk>();
             // Only the first NGSA entry is used to assign acceleration roles to all disks.
-            var accelatedDisks = StorageDataProvider.MiddlewareSystemDataModel.NGSACollection.FirstOrDefault();
+            var acceleratedDisks = StorageDataProvider.MiddlewareSystemDataModel.NGSACollection.FirstOrDefault();
             var endDevices = StorageDataProvider.MiddlewareSystemDataModel.EndDeviceCollection;
 
             foreach (var disk in StorageDataProvider.MiddlewareSystemDataModel.DiskCollection)
@@ -63,7 +63,7 @@ namespace MWClient.Factories
                 var firmwareVersion = endDevice?.FirmwareVersion;
 
                 var newDisk = new Disk(disk.DeviceID, disk.TotalSize, diskType, disk.IsSystemDisk,
-                    isSlowDiskValid, isFastDiskValid, modelNameOnController, diskScsiValue, GetOptaneUsage(accelatedDisks, disk.DeviceID), firmwareVersion, endDevice?.DoesFirmwareNeedUpdate ?? false);
+                    isSlowDiskValid, isFastDiskValid, modelNameOnController, diskScsiValue, GetOptaneUsage(acceleratedDisks, disk.DeviceID), firmwareVersion, endDevice?.DoesFirmwareNeedUpdate ?? false);
                 disks.Add(newDisk);
             }
             return disks;

@@ -18,15 +18,15 @@ namespace MWClient.Factories
         public IEnumerable<OptaneStatistics> Create()
         {
             OptaneOptimizationInfo optimizationInfo = PsiSystemDataModel.GetOptimizationInfoData();
-            var optaneStaticistics = new OptaneStatistics();
+            var optaneStatistics = new OptaneStatistics();
             if(optimizationInfo is object)
             {
-                optaneStaticistics = GetStatistics(optimizationInfo.LastOptimizationStart, optimizationInfo.LastOptimizationEnd,
+                optaneStatistics = GetStatistics(optimizationInfo.LastOptimizationStart, optimizationInfo.LastOptimizationEnd,
                 optimizationInfo.OptimizationStart, optimizationInfo.IsMigrationInProgress);
             }
             
 
-            return new List<OptaneStatistics> { optaneStaticistics };
+            return new List<OptaneStatistics> { optaneStatistics };
         }
 
         /// <summary>

@@ -37,14 +37,14 @@ namespace MWClient.Factories
                     optaneStatus.IsSupported_OS, 
                     optaneStatus.IsSupported_PCH);
 
-                var progress = CalculateCurrentProgres(optaneStatus);
+                var progress = CalculateCurrentProgress(optaneStatus);
                 // The Controller getter is read and its value discarded.
                 _ = optaneStatus.Controller;
 
-                var newDisk = new OptaneStatus(optaneStatus.ConcatenatedVolumeID, optaneStatus.OperationStatus, progress, optaneStatus.VolumeConcatState, 
+                var newOptaneStatus = new OptaneStatus(optaneStatus.ConcatenatedVolumeID, optaneStatus.OperationStatus, progress, optaneStatus.VolumeConcatState, 
                     optaneStatus.ControllerID, optaneSupportedFlag, optaneStatus.NgsaInitialMigrationHang, optaneStatus.InitialDataLocation, optaneStatus.IsRestartRequired,
                     optaneStatus.AcceleratedDiskHandle, optaneStatus.FileCacheSize, OptaneEventRegistryHelper.CheckForOptaneEvent(), optaneStatus.PinningStatus,optaneStatus.IsFeature_DataDrive, (int)devId);
-                optaneStatuses.Add(newDisk);
+                optaneStatuses.Add(newOptaneStatus);
             }
             return optaneStatuses;
         }
@@ -53,7 +53,7 @@ namespace MWClient.Factories
         /// While both initial migration and boot optimization run, the lower of the two progress
         /// values is shown; statuses not listed report 0.
         /// </summary>
-        private uint CalculateCurrentProgres(NGSAData optaneStatus)
+        private uint CalculateCurrentProgress(NGSAData optaneStatus)
         {
             switch (optaneStatus.OperationStatus)
             {

@@ -13,13 +13,13 @@ namespace StorageModel.Data
         public static readonly DateTime OptaneMemoryMinDateTime = new DateTime(1970, 1, 1);
 
         public OptaneStatistics(int hitRate, DateTime migrationStart, DateTime lastMigrationStart,
-            DateTime lastMigrationEnd, bool isMigrationInProgess)
+            DateTime lastMigrationEnd, bool isMigrationInProgress)
         {
             HitRate = hitRate;
             MigrationStart = migrationStart;
             LastMigrationStart = lastMigrationStart;
             LastMigrationEnd = lastMigrationEnd;
-            IsMigrationInProgress = isMigrationInProgess;
+            IsMigrationInProgress = isMigrationInProgress;
         }
 
         public OptaneStatistics() : this(0,

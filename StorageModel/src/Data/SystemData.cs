@@ -30,9 +30,9 @@ namespace StorageModel.Data
             // Disks must be filled first, because each DiskPair is built against Disks.Items.
             Disks.Items = systemState.Disks.Select(serializableDisk => new Disk(serializableDisk)).ToList();
             DiskPairs.Items = systemState.DiskPairs
-                .Select(serializeableDiskPair => new DiskPair(Disks.Items, serializeableDiskPair)).ToList();
+                .Select(serializableDiskPair => new DiskPair(Disks.Items, serializableDiskPair)).ToList();
             OptanesStatus.Items = systemState.OptanesStatus
-                .Select(serializableDiskPair => new OptaneStatus(serializableDiskPair)).ToList();
+                .Select(serializableOptaneStatus => new OptaneStatus(serializableOptaneStatus)).ToList();
             OptaneStatistics.Items = systemState.OptaneStatistics
                 .Select(serializableStatistics => new OptaneStatistics(serializableStatistics)).ToList();
         }

@@ -9,14 +9,14 @@ using Button = System.Windows.Controls.Button;
 namespace OptaneTrayIcon.Popup
 {
 	/// <summary>
-	/// Interaction logic for EnablementSucceededPopoup.xaml
+	/// Interaction logic for EnablementSucceededPopup.xaml
 	/// </summary>
-	public partial class EnablementSucceededPopoup : DraggableWindow, IAsyncPopup
+	public partial class EnablementSucceededPopup : DraggableWindow, IAsyncPopup
 	{
 		private bool _result;
 		public RelayCommand CancelPopupCommand { get;  }
 
-		public EnablementSucceededPopoup():base(new DispatcherSynchronizationContext(Application.Current.Dispatcher))
+		public EnablementSucceededPopup():base(new DispatcherSynchronizationContext(Application.Current.Dispatcher))
 		{
 			InitializeComponent();
 			CancelPopupCommand = new RelayCommand(CancelClick);
