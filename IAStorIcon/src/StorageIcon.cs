@@ -45,7 +45,7 @@ namespace IAStorIcon
         readonly ToolStripMenuItem _menuShowInfo = new ToolStripMenuItem();
         readonly ToolStripMenuItem _openUiConsole = new ToolStripMenuItem();
         readonly ToolStripMenuItem _menuCloseIcon = new ToolStripMenuItem();
-        readonly Object _myLock = new Object();
+        readonly Object _subscriptionLock = new Object();
         readonly Object _stoppingLock = new Object();
 
         static readonly Icon _normalIcon = IAStorIcon.L10N.IAStorIcon.TrayDiskNormal;
@@ -259,7 +259,7 @@ namespace IAStorIcon
         {
             // The lock together with the _tryingSubscription check lets only one reconnect worker
             // start when Closed and Faulted fire close together.
-            lock( _myLock )
+            lock( _subscriptionLock )
             {
                 if( _tryingSubscription )
                 {
